@@ -1,0 +1,12 @@
+namespace PririNix.Welbelor.Services
+{
+    /// <summary>
+    /// Holds no state or behaviour.
+    /// </summary>
+    public class TemplateRenderService
+    {
+        public TemplateRenderService()
+        {
+        }
+    }
+}
