@@ -3,7 +3,6 @@ using System.IO;
 using System.Xml;
 using log4net;
 using PririNix.Welbelor.Models;
-using PririNix.Zalvaren.Models;
 
 namespace SytaTro
 {

@@ -15,7 +15,7 @@ namespace SytaTro
             return int.TryParse(value, out result) ? result : defaultValue;
         }
 
-        public static DateTime StrToDateTimeDef(this string value, string format, DateTime defaultValue)
+        public static DateTime StrToDateTimeDef(this string value, string format, DateTime defaultValue = default(DateTime))
         {
             DateTime result;
             // The format must match exactly under the invariant culture, so "2024-1-5" fails
@@ -49,7 +49,7 @@ namespace SytaTro
         /// Scales the parsed value by 10^decimalPlaces: "1250" with 2 places and multiply false
         /// gives 12.5, "12.5" with multiply true gives 1250.
         /// </summary>
-        public static double StrToDoubleDecimalPlacesDef(this string value, int decimalPlaces, bool multiply, double defaultValue)
+        public static double StrToDoubleDecimalPlacesDef(this string value, int decimalPlaces, bool multiply = false, double defaultValue = 0d)
         {
             if (value is string)
             {

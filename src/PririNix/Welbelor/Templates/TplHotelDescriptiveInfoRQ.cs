@@ -4,7 +4,7 @@ using PririNix.Welbelor.Models;
 namespace PririNix.Welbelor.Templates
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorTemplatePreprocessor", "2.6.0.0")]
-    public class TplHotelDescriptiveInfoRQ : TplHotelDescriptiveInfoRQBase
+    public class TplHotelDescriptiveInfoRQ : TplHotelResNotifRQBase
     {
         public MHotelDescriptiveInfoRQ Model {get;set;}
 

@@ -6,7 +6,7 @@ namespace PririNix.Welbelor.Templates
     using PririNix.Welbelor.Models;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorTemplatePreprocessor", "2.6.0.0")]
-    public class TplHotelInvCountNotifRQ : TplHotelInvCountNotifRQBase
+    public class TplHotelInvCountNotifRQ : TplHotelResNotifRQBase
     {
         public PririNix.Welbelor.Models.MHotelInvCountNotifRQ Model { get; set; }
         public override void Execute()

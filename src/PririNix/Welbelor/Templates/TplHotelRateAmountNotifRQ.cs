@@ -5,7 +5,7 @@ namespace PririNix.Welbelor.Templates
     using PririNix.Welbelor.Models;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorTemplatePreprocessor", "2.6.0.0")]
-    public class TplHotelRateAmountNotifRQ : TplHotelRateAmountNotifRQBase
+    public class TplHotelRateAmountNotifRQ : TplHotelResNotifRQBase
     {
         public PririNix.Welbelor.Models.MHotelRateAmountNotifRQ Model { get; set; }
         public override void Execute()

@@ -5,7 +5,7 @@ namespace PririNix.Welbelor.Templates
     using PririNix.Welbelor.Models;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorTemplatePreprocessor", "2.6.0.0")]
-    public class TplHotelResModifyRQ : TplHotelResModifyRQBase
+    public class TplHotelResModifyRQ : TplHotelResNotifRQBase
     {
         public PririNix.Welbelor.Models.MHotelResModifyRQ Model { get; set; }
         public override void Execute()

@@ -65,6 +65,10 @@ namespace PririNix.Welbelor.Templates
         {
             WriteAttributeTo(this.__razor_writer, name, prefix, suffix, values);
         }
+        protected void WriteAttribute(string name, string prefix, string suffix, Tuple<Tuple<string, object, bool>> value)
+        {
+            WriteAttributeTo(this.__razor_writer, name, prefix, suffix, value.Item1);
+        }
         protected static void WriteAttributeTo(TextWriter writer, string name, string prefix, string suffix, params Tuple<string, object, bool>[] values)
         {
             // With no values the prefix and suffix are still written, leaving an empty attribute

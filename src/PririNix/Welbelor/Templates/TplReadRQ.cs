@@ -6,7 +6,7 @@ namespace PririNix.Welbelor.Templates
     using PririNix.Welbelor.Models;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorTemplatePreprocessor", "2.6.0.0")]
-    public class TplReadRQ : TplReadRQBase
+    public class TplReadRQ : TplHotelResNotifRQBase
     {
         #line hidden
         public MReadRQ Model { get; set; }
