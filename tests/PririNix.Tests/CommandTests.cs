@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using Xunit;
+
+namespace PririNix.Tests
+{
+    /// <summary>The commands that need no channel (jobs 2, 3, 4, 10, 11), run as a process.</summary>
+    public class CommandTests
+    {
+        const string Work = "vegalinktravelclick";
+
+        [Fact]
+        public void InitWritesTheConfigurationAndRefusesASecondTime()
+        {
+            using (var app = new AppFolder())
+            {
+                app.Run("-init");
+                var config = new XmlDocument();
+                config.Load(app.PathOf("PririNix-config.xml"));
+                Assert.Equal(Path.Combine(Work, "aenvoyer"), config.SelectSingleNode("Config/LinkIT/ToSendDir").InnerText);
+
+                File.AppendAllText(app.PathOf("PririNix-config.xml"), "<!-- kept -->");
+                Assert.Contains("existe déjà", app.Run("-init"));
+                Assert.EndsWith("<!-- kept -->", File.ReadAllText(app.PathOf("PririNix-config.xml")));
+            }
+        }
+
+        [Fact]
+        public void DirectoriesCreatesTheConfiguredFolders()
+        {
+            using (var app = new AppFolder().Ready())
+            {
+                foreach (var dir in new[] { "aenvoyer", "envoye", "reponse", "resas", "erreur", "transit", "resavega" })
+                    Assert.True(Directory.Exists(app.PathOf(Work, dir)), dir);
+            }
+        }
+
+        [Fact]
+        public void TestReportsTheFoldersAndTheWaitingFiles()
+        {
+            using (var app = new AppFolder().Ready())
+            {
+                File.WriteAllText(app.PathOf(Work, "aenvoyer", "rates.xml"), "<OTA_HotelRateAmountNotifRQ/>");
+                string output = app.Run("-test");
+                Assert.Contains("> OK: PririNix-config.xml", output);
+                Assert.Contains("> OK: ToSendDir <", output);
+                Assert.DoesNotContain("> ERROR", output);
+                Assert.Contains("> rates.xml: OTA_HotelRateAmountNotifRQ", output);
+            }
+        }
+
+        [Fact]
+        public void TestConvResaWritesOneBookingFilePerReservation()
+        {
+            using (var app = new AppFolder().Ready())
+            {
+                File.Copy(Path.Combine("Data", "resas.xml"), app.PathOf(Work, "aenvoyer", "resas.xml"));
+                Assert.Contains("2 résa(s) trouvée(s)", app.Run("-testconvresa", "resas.xml"));
+
+                var files = Directory.GetFiles(app.PathOf(Work, "resas")).OrderBy(f => f).ToList();
+                Assert.Equal(2, files.Count);
+                Assert.Contains("_R1001-", files[0]);
+                var booking = new XmlDocument();
+                booking.Load(files[0]);
+                Assert.Equal("OTA_HotelResNotifRQ", booking.DocumentElement.LocalName);
+                Assert.Empty(Directory.GetFiles(app.PathOf(Work, "transit")));
+            }
+        }
+
+        [Fact]
+        public void PurgeAfterACommandRemovesOnlyOldFiles()
+        {
+            using (var app = new AppFolder().Ready())
+            {
+                string old = app.PathOf(Work, "envoye", "old.xml"), recent = app.PathOf(Work, "envoye", "new.xml");
+                File.WriteAllText(old, "<a/>");
+                File.WriteAllText(recent, "<a/>");
+                File.SetLastWriteTime(old, DateTime.Now.AddDays(-8));
+                File.SetCreationTime(old, DateTime.Now.AddDays(-8));
+
+                app.Run("-test");
+                Assert.False(File.Exists(old));
+                Assert.True(File.Exists(recent));
+            }
+        }
+    }
+}
