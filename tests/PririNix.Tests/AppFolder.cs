@@ -13,7 +13,7 @@ namespace PririNix.Tests
     /// </summary>
     public sealed class AppFolder : IDisposable
     {
-        static readonly string AppDir = typeof(AppFolder).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "AppDir").Value;
+        public static readonly string AppDir = typeof(AppFolder).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "AppDir").Value;
 
         public string Dir { get; } = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pririnix-" + Guid.NewGuid().ToString("N"))).FullName;
 
