@@ -17,9 +17,13 @@ namespace PririNix.Tests
 
         public string Dir { get; } = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pririnix-" + Guid.NewGuid().ToString("N"))).FullName;
 
+        /// <summary>
+        /// No log4net.dll is copied: the exe loads it from its own embedded resource
+        /// (Costura.AssemblyLoader), so every process test passes only through that loader.
+        /// </summary>
         public AppFolder()
         {
-            foreach (var name in new[] { "PririNix.exe", "PririNix.exe.config", "PririNix-log.xml", "libkernel32stub.so", "log4net.dll" })
+            foreach (var name in new[] { "PririNix.exe", "PririNix.exe.config", "PririNix-log.xml", "libkernel32stub.so" })
                 File.Copy(Path.Combine(AppDir, name), Path.Combine(Dir, name));
         }
 

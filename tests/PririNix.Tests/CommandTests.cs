@@ -20,6 +20,7 @@ namespace PririNix.Tests
                 var config = new XmlDocument();
                 config.Load(app.PathOf("PririNix-config.xml"));
                 Assert.Equal(Path.Combine(Work, "aenvoyer"), config.SelectSingleNode("Config/LinkIT/ToSendDir").InnerText);
+                Assert.Contains("args: -init", File.ReadAllText(app.PathOf("PririNix.log")));
 
                 File.AppendAllText(app.PathOf("PririNix-config.xml"), "<!-- kept -->");
                 Assert.Contains("existe déjà", app.Run("-init"));
