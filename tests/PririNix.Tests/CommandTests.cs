@@ -80,10 +80,14 @@ namespace PririNix.Tests
                 File.WriteAllText(recent, "<a/>");
                 File.SetLastWriteTime(old, DateTime.Now.AddDays(-8));
                 File.SetCreationTime(old, DateTime.Now.AddDays(-8));
+                string oldLog = Path.ChangeExtension(old, ".log");
+                File.Copy(old, oldLog);
+                File.SetLastWriteTime(oldLog, DateTime.Now.AddDays(-8));
 
                 app.Run("-test");
                 Assert.False(File.Exists(old));
                 Assert.True(File.Exists(recent));
+                Assert.True(File.Exists(oldLog));
             }
         }
     }

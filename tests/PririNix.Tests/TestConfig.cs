@@ -23,9 +23,9 @@ namespace PririNix.Tests
             new XElement("Config",
                 new XElement("Mail"),
                 new XElement("EbXML",
-                    new XElement("FromPartyid", "PartnerID"), new XElement("ToPartyid", "HotelId"),
+                    new XElement("FromPartyid", "partner"), new XElement("ToPartyid", "hotel"),
                     new XElement("NbRetry", nbRetry), new XElement("RetryInterval", 10),
-                    new XElement("Elratec", new XElement("Login", "user"), new XElement("Password", "pass")),
+                    new XElement("Elratec", new XElement("Login", "login"), new XElement("Password", "secret")),
                     new XElement("Url", url)),
                 folders).Save(LinkITConfig.Instance.Fi.FullName);
             LinkITConfig.Instance.Load();
