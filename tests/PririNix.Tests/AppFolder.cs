@@ -16,6 +16,9 @@ namespace PririNix.Tests
     /// </summary>
     public sealed class AppFolder : IDisposable
     {
+        /// <summary>The parent of the work folders in the configuration that -init writes.</summary>
+        public const string Work = "vegalinktravelclick";
+
         public static readonly string AppDir = Metadata("AppDir");
         static readonly string ChannelDir = Metadata("ChannelDir");
 

@@ -9,8 +9,6 @@ namespace PririNix.Tests
     /// <summary>The commands that need no channel (jobs 2, 3, 4, 10, 11), run as a process.</summary>
     public class CommandTests
     {
-        const string Work = "vegalinktravelclick";
-
         [Fact]
         public void InitWritesTheConfigurationAndRefusesASecondTime()
         {
@@ -19,7 +17,7 @@ namespace PririNix.Tests
                 app.Run("-init");
                 var config = new XmlDocument();
                 config.Load(app.PathOf("PririNix-config.xml"));
-                Assert.Equal(Path.Combine(Work, "aenvoyer"), config.SelectSingleNode("Config/LinkIT/ToSendDir").InnerText);
+                Assert.Equal(Path.Combine(AppFolder.Work, "aenvoyer"), config.SelectSingleNode("Config/LinkIT/ToSendDir").InnerText);
                 Assert.Contains("args: -init", File.ReadAllText(app.PathOf("PririNix.log")));
 
                 File.AppendAllText(app.PathOf("PririNix-config.xml"), "<!-- kept -->");
@@ -34,7 +32,7 @@ namespace PririNix.Tests
             using (var app = new AppFolder().Ready())
             {
                 foreach (var dir in new[] { "aenvoyer", "envoye", "reponse", "resas", "erreur", "transit", "resavega" })
-                    Assert.True(Directory.Exists(app.PathOf(Work, dir)), dir);
+                    Assert.True(Directory.Exists(app.PathOf(AppFolder.Work, dir)), dir);
             }
         }
 
@@ -43,7 +41,7 @@ namespace PririNix.Tests
         {
             using (var app = new AppFolder().Ready())
             {
-                File.WriteAllText(app.PathOf(Work, "aenvoyer", "rates.xml"), "<OTA_HotelRateAmountNotifRQ/>");
+                File.WriteAllText(app.PathOf(AppFolder.Work, "aenvoyer", "rates.xml"), "<OTA_HotelRateAmountNotifRQ/>");
                 string output = app.Run("-test");
                 Assert.Contains("> OK: PririNix-config.xml", output);
                 Assert.Contains("> OK: ToSendDir <", output);
@@ -57,16 +55,16 @@ namespace PririNix.Tests
         {
             using (var app = new AppFolder().Ready())
             {
-                File.Copy(Path.Combine("Data", "resas.xml"), app.PathOf(Work, "aenvoyer", "resas.xml"));
+                File.Copy(Path.Combine("Data", "resas.xml"), app.PathOf(AppFolder.Work, "aenvoyer", "resas.xml"));
                 Assert.Contains("2 résa(s) trouvée(s)", app.Run("-testconvresa", "resas.xml"));
 
-                var files = Directory.GetFiles(app.PathOf(Work, "resas")).OrderBy(f => f).ToList();
+                var files = Directory.GetFiles(app.PathOf(AppFolder.Work, "resas")).OrderBy(f => f).ToList();
                 Assert.Equal(2, files.Count);
                 Assert.Contains("_R1001-", files[0]);
                 var booking = new XmlDocument();
                 booking.Load(files[0]);
                 Assert.Equal("OTA_HotelResNotifRQ", booking.DocumentElement.LocalName);
-                Assert.Empty(Directory.GetFiles(app.PathOf(Work, "transit")));
+                Assert.Empty(Directory.GetFiles(app.PathOf(AppFolder.Work, "transit")));
             }
         }
 
@@ -75,7 +73,7 @@ namespace PririNix.Tests
         {
             using (var app = new AppFolder().Ready())
             {
-                string old = app.PathOf(Work, "envoye", "old.xml"), recent = app.PathOf(Work, "envoye", "new.xml");
+                string old = app.PathOf(AppFolder.Work, "envoye", "old.xml"), recent = app.PathOf(AppFolder.Work, "envoye", "new.xml");
                 File.WriteAllText(old, "<a/>");
                 File.WriteAllText(recent, "<a/>");
                 File.SetLastWriteTime(old, DateTime.Now.AddDays(-8));
