@@ -85,7 +85,7 @@ namespace SytaTro
             string content = string.Empty;
             using (StreamReader reader = new StreamReader(fi.FullName))
             {
-                if (reader.ReadLine().StartsWith("<?xml"))
+                if ((reader.ReadLine() ?? "").StartsWith("<?xml"))
                 {
                     content = File.ReadAllText(fi.FullName);
                 }

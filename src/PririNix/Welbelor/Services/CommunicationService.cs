@@ -203,9 +203,8 @@ namespace PririNix.Welbelor.Services
                     LogHelper.LogError(log, ex.Message);
 
                     retryCount--;
-                    // With NbRetry at zero or below the count never reaches zero, so timeouts are
-                    // retried without end.
-                    if (retryCount == 0)
+                    // With NbRetry at zero or below the first timeout is thrown at once.
+                    if (retryCount <= 0)
                     {
                         throw ex;
                     }
