@@ -255,11 +255,13 @@ namespace PririNix
         {
             LogHelper.LogInfoFormat(log, "Traitement du fichier: {0}", fileInfo.Name);
 
-            // Copie dans répertoire en cours
-            FileInfo procFile = DirectoryScanner.Instance.MoveFileToProcessingDir(fileInfo);
+            // Stays null when the file cannot be moved, so it is then left where it is.
+            FileInfo procFile = null;
 
             try
             {
+                // Copie dans répertoire en cours
+                procFile = DirectoryScanner.Instance.MoveFileToProcessingDir(fileInfo);
                 ElratecService svc = new ElratecService(procFile.FullName);
                 
                 // Conversion fichier propriétaire vers Zalvaren
@@ -330,7 +332,7 @@ namespace PririNix
                 LogHelper.LogError(log, exp);
 
                 // erreur copie dans État_Erreur 
-                if (procFile.Exists)
+                if (procFile?.Exists == true)
                 {
                     DirectoryScanner.Instance.MoveFileToErrorDir(procFile);
                 }

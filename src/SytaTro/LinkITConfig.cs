@@ -277,8 +277,11 @@ namespace SytaTro
                 EbXML.Load(ebxmlNode);
 
                 // Runs after LinkIT is loaded because ResaZalvaren depends on IncomingDir; if
-                // IncomingDir is missing, the path is "".
-                CreateDirectory(LinkIT.ResaZalvaren);
+                // IncomingDir is missing, the path is "" and CreateDirectories makes it later.
+                if (LinkIT.ResaZalvaren != "")
+                {
+                    CreateDirectory(LinkIT.ResaZalvaren);
+                }
 
                 li.success = true;
                 loadingInfo = li;

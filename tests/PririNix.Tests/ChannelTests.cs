@@ -48,6 +48,8 @@ namespace PririNix.Tests
                 Assert.Contains("ERROR: Code 497 - Authorization error", app.Run("-send", "rates.xml"));
                 Assert.Equal(new[] { "rates.xml" }, Files(app, AppFolder.Work, "erreur"));
                 Assert.Equal(3, Files(app, "channel", "received").Length);
+
+                Assert.Contains("ERROR: Could not find file", app.Run("-send", "missing.xml"));
             }
         }
 

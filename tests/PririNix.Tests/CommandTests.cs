@@ -14,7 +14,7 @@ namespace PririNix.Tests
         {
             using (var app = new AppFolder())
             {
-                app.Run("-init");
+                Assert.DoesNotContain("invalide", app.Run("-init"));
                 var config = new XmlDocument();
                 config.Load(app.PathOf("PririNix-config.xml"));
                 Assert.Equal(Path.Combine(AppFolder.Work, "aenvoyer"), config.SelectSingleNode("Config/LinkIT/ToSendDir").InnerText);
@@ -65,6 +65,16 @@ namespace PririNix.Tests
                 booking.Load(files[0]);
                 Assert.Equal("OTA_HotelResNotifRQ", booking.DocumentElement.LocalName);
                 Assert.Empty(Directory.GetFiles(app.PathOf(AppFolder.Work, "transit")));
+
+                // No ResStatus, profiles with no UniqueID, a card: the response's token and time,
+                // the guest's own name and the expiry as month-year.
+                File.Copy(Path.Combine("Data", "resa-plain.xml"), app.PathOf(AppFolder.Work, "aenvoyer", "plain.xml"));
+                Assert.Contains("1 résa(s) trouvée(s)", app.Run("-testconvresa", "plain.xml"));
+                string plain = File.ReadAllText(Directory.GetFiles(app.PathOf(AppFolder.Work, "resas"), "*R2001*").Single());
+                Assert.Contains("EchoToken=\"RS-42\"", plain);
+                Assert.Contains("TimeStamp=\"2026-12-10T09:30:00\"", plain);
+                Assert.Contains("<GivenName>Anne</GivenName>", plain);
+                Assert.Contains("ExpireDate=\"0327\"", plain);
             }
         }
 

@@ -122,21 +122,19 @@ namespace PririNix.Welbelor.Models {
                     // when absent), so the generated fallback matters only if ID was later set to
                     // null.
                     var id = UniqueID?.ID ?? WelbelorHelper.GenerateUniqueID ( ) ;
-                    // Two profiles that both lack a UniqueID element carry ID "?" and therefore
-                    // match each other.
-                    return owner.ResGlobalInfo?.Profiles.Find ( x => ( x.UniqueID?.ID ?? WelbelorHelper.GenerateUniqueID ( ) ) == id ) ?? this ; } }
+                    // The "?" placeholder of a profile with no UniqueID element matches no other
+                    // profile.
+                    return owner.ResGlobalInfo?.Profiles.Find ( x => id != "?" && ( x.UniqueID?.ID ?? WelbelorHelper.GenerateUniqueID ( ) ) == id ) ?? this ; } }
         }
 
         /// <summary>
         /// Parses in this order so RoomStays, guests, global info and services are filled; a
-        /// missing ResStatus attribute throws because the indexer result is dereferenced before
-        /// "??".
+        /// missing ResStatus attribute is read as "".
         /// </summary>
         public MHotelReservation ( XmlElement nodeReservation ) : this ( ) {
-            ResStatus = ( nodeReservation.Attributes [ "ResStatus" ].Value ?? "" ).ToElratecResStatus ( ) ;
-            // A UniqueID element without an ID attribute throws; only a missing element yields
-            // "?".
-            UniqueId = nodeReservation.SelectSingleNode ( "UniqueID" )?.Attributes [ "ID" ].Value ?? "?" ;
+            ResStatus = ( nodeReservation.Attributes [ "ResStatus" ]?.Value ?? "" ).ToElratecResStatus ( ) ;
+            // A missing UniqueID element or ID attribute yields "?".
+            UniqueId = nodeReservation.SelectSingleNode ( "UniqueID" )?.Attributes [ "ID" ]?.Value ?? "?" ;
             nodeReservation.FindChilds ( "RoomStays/RoomStay" , node => {
                 RoomStays.Add ( new MRoomStay ( node ) ) ;
             } ) ;
@@ -224,8 +222,8 @@ namespace PririNix.Welbelor.Models {
         /// </summary>
         public MProfileInfo ProfileInfo ( XmlElement profileInfo ) {
             MProfileInfo profile = new MProfileInfo ( this ) ;
-            // The "?." after Attributes allows a UniqueID element with no ID attribute here,
-            // unlike the reservation-level UniqueID read.
+            // The "?." after Attributes allows a UniqueID element with no ID attribute here, as
+            // in the reservation-level UniqueID read.
             profile.UniqueID.ID = profileInfo.SelectSingleNode ( "UniqueID" )?.Attributes [ "ID" ]?.Value ?? "?" ;
             profile.UniqueID.Type = profileInfo.SelectSingleNode ( "UniqueID" )?.Attributes [ "Type" ]?.Value ?? "?" ;
             profile.ProfileType = profileInfo.SelectSingleNode ( "Profile" )?.Attributes [ "ProfileType" ]?.Value ?? "?" ;

@@ -21,7 +21,7 @@ namespace PririNix.Welbelor.Models
         public MResRetrieveRS(XmlDocument doc):this()
         {
             //attributs
-            var nodeReq = doc.SelectSingleNode("OTA_HotelResNotifRQ");
+            var nodeReq = doc.SelectSingleNode("OTA_ResRetrieveRS");
             if (nodeReq != null)
             {
                 EchoToken = nodeReq.Attributes["EchoToken"]?.Value ?? "";

@@ -593,7 +593,7 @@ WriteLiteral("\r\n                                                    SeriesCode
 
 WriteAttribute("CardType", "\r\n                                                    CardType=\"", "\"", Tuple.Create(Tuple.Create("", (object)(paymentCard.CardCode), false)));
 
-WriteAttribute("ExpireDate", "\r\n                                                    ExpireDate=\"", "\"", Tuple.Create(Tuple.Create("", (object)(paymentCard.ExpireDate.ToString("yyMM")), false)));
+WriteAttribute("ExpireDate", "\r\n                                                    ExpireDate=\"", "\"", Tuple.Create(Tuple.Create("", (object)(paymentCard.ExpireDate.ToString("MMyy")), false)));
 WriteLiteral(">\r\n                                                    <CardHolderName>");
 
             
