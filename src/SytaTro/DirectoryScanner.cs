@@ -43,7 +43,6 @@ namespace SytaTro
             if (Directory.Exists(LinkITConfig.Instance.LinkIT.ToSendDir))
             {
                 Console.WriteLine("Fichiers à envoyer");
-                DirectoryInfo directoryInfo = new DirectoryInfo(LinkITConfig.Instance.LinkIT.ToSendDir);
                 var files = FetchFilesToSend(true);
                 if (files.Count == 0)
                 {

@@ -67,10 +67,7 @@ namespace SytaTro
                 throw new Exception(string.Format("Fichier non trouvé <{0}>", fileInfo.FullName));
             }
 
-            FileInfo fic;
-            fic = fileInfo;
-
-            XmlDocument doc = XmlHelper.LoadFileToXmlDocument(fic);
+            XmlDocument doc = XmlHelper.LoadFileToXmlDocument(fileInfo);
             ZalvarenObjectType action = DetectAction(doc);
 
             log.LogInfoFormat("Action <{0}>", action.ToString());

@@ -33,7 +33,6 @@ namespace SytaTro
             {
                 double result;
                 CultureInfo enCulture = CultureInfo.CreateSpecificCulture("en-US");
-                var dec = CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator;
                 var strConv = value.Replace(",", ".");
 
                 Double.TryParse(strConv, out result);
@@ -55,7 +54,6 @@ namespace SytaTro
             {
                 double result;
                 CultureInfo enCulture = CultureInfo.CreateSpecificCulture("en-US");
-                var dec = CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator;
                 var strConv = value.Replace(",", ".");
 
                 Double.TryParse(strConv, out result);

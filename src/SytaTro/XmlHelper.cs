@@ -95,11 +95,11 @@ namespace SytaTro
                     // https://stackoverflow.com/questions/472906/how-do-i-get-a-consistent-byte-representation-of-strings-in-c-sharp-without-manu
                     string source = "<?xml version=\"1.0\" encoding=\"utf-8\" ?>" + "\n"
                         + File.ReadAllText(fi.FullName, Encoding.GetEncoding("iso-8859-1"));
-                    Encoding utf8Encoding = Encoding.GetEncoding("iso-8859-1");
-                    Encoding iso88591encoding = Encoding.UTF8;
-                    byte[] utf8Bytes = utf8Encoding.GetBytes(source);
-                    byte[] iso88591Bytes = Encoding.Convert(utf8Encoding, iso88591encoding, utf8Bytes);
-                    content = iso88591encoding.GetString(iso88591Bytes);
+                    Encoding iso88591Encoding = Encoding.GetEncoding("iso-8859-1");
+                    Encoding utf8Encoding = Encoding.UTF8;
+                    byte[] iso88591Bytes = iso88591Encoding.GetBytes(source);
+                    byte[] utf8Bytes = Encoding.Convert(iso88591Encoding, utf8Encoding, iso88591Bytes);
+                    content = utf8Encoding.GetString(utf8Bytes);
                 }
             }
 

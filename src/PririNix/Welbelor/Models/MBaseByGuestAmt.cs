@@ -37,19 +37,19 @@ namespace PririNix.Welbelor.Models
             NumberOfGuests = (nodeAmt.Attributes["NumberOfGuests"]?.Value??"").StrToIntDef(1);
 
             // Récuperer les prix TTC si fourni
-            var row = nodeAmt.Attributes["AmountAfterTax"]?.Value ?? "";
+            var amount = nodeAmt.Attributes["AmountAfterTax"]?.Value ?? "";
 
             // sinon les prix HT
-            if (row == "")
+            if (amount == "")
             {
                 // Falls back to the amount before tax, which is then kept in AmountAfterTax as it
                 // stands.
-                row = nodeAmt.Attributes["AmountBeforeTax"]?.Value ?? "";
+                amount = nodeAmt.Attributes["AmountBeforeTax"]?.Value ?? "";
             }
             try
             {
                 // en-US parsing makes "85.50" read as 85.5 whatever the machine culture is.
-                AmountAfterTax = Convert.ToDouble(row, new System.Globalization.CultureInfo("en-US"));
+                AmountAfterTax = Convert.ToDouble(amount, new System.Globalization.CultureInfo("en-US"));
             }
             catch (Exception ex)
             {

@@ -21,12 +21,12 @@ namespace PririNix.Welbelor.Models
         public MResRetrieveRS(XmlDocument doc):this()
         {
             //attributs
-            var nodeReq = doc.SelectSingleNode("OTA_ResRetrieveRS");
-            if (nodeReq != null)
+            var nodeResponse = doc.SelectSingleNode("OTA_ResRetrieveRS");
+            if (nodeResponse != null)
             {
-                EchoToken = nodeReq.Attributes["EchoToken"]?.Value ?? "";
+                EchoToken = nodeResponse.Attributes["EchoToken"]?.Value ?? "";
                 DateTime tmp;
-                if (DateTime.TryParseExact(nodeReq.Attributes["TimeStamp"]?.Value ?? "", "yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out tmp))
+                if (DateTime.TryParseExact(nodeResponse.Attributes["TimeStamp"]?.Value ?? "", "yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out tmp))
                 {
                     this.TimeStamp = tmp;
                 }

@@ -44,8 +44,7 @@ namespace PririNix.Welbelor.Models
 
                     // Gathers every rate of the group, so two entries with one night each give a
                     // merged entry with two nights.
-                    foreach (var rate in RoomRates.Where(x => x.RatePlanCode == item.Key.RatePlanCode && x.RoomTypeCode == item.Key.RoomTypeCode && x.NumberOfUnits == item.Key.NumberOfUnits)
-                                                  .Select(x => x))
+                    foreach (var rate in RoomRates.Where(x => x.RatePlanCode == item.Key.RatePlanCode && x.RoomTypeCode == item.Key.RoomTypeCode && x.NumberOfUnits == item.Key.NumberOfUnits))
                     {
                         rr.Rates.AddRange(rate.Rates);
                     }
@@ -109,11 +108,11 @@ namespace PririNix.Welbelor.Models
                     var rate = new MRate();
                     rate.EffectiveDate = (nodeRate.Attributes["EffectiveDate"]?.Value ?? "").StrToDateTimeDef("yyyy-MM-dd", DateTime.MinValue);
 
-                    // Despite its name this holds the decimal places of the Base element,
-                    // defaulting to 2, and scales only this rate's amounts.
-                    int numberOfUnits = (nodeRate.SelectSingleNode("Base/@DecimalPlaces")?.InnerText ?? "").StrToIntDef(2);
-                    rate.AmountBeforeTax = (nodeRate.SelectSingleNode("Base/@AmountBeforeTax")?.InnerText ?? "").StrToDoubleDecimalPlacesDef(numberOfUnits, false, 0d);
-                    rate.AmountAfterTax = (nodeRate.SelectSingleNode("Base/@AmountAfterTax")?.InnerText ?? "").StrToDoubleDecimalPlacesDef(numberOfUnits, false, 0d);
+                    // The decimal places of the Base element, defaulting to 2, scale only this
+                    // rate's amounts.
+                    int rateDecimalPlaces = (nodeRate.SelectSingleNode("Base/@DecimalPlaces")?.InnerText ?? "").StrToIntDef(2);
+                    rate.AmountBeforeTax = (nodeRate.SelectSingleNode("Base/@AmountBeforeTax")?.InnerText ?? "").StrToDoubleDecimalPlacesDef(rateDecimalPlaces, false, 0d);
+                    rate.AmountAfterTax = (nodeRate.SelectSingleNode("Base/@AmountAfterTax")?.InnerText ?? "").StrToDoubleDecimalPlacesDef(rateDecimalPlaces, false, 0d);
                     roomRate.Rates.Add(rate);
                 });
 

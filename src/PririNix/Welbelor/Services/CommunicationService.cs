@@ -76,7 +76,7 @@ namespace PririNix.Welbelor.Services
                     // sauver la réponse dans dir response
                     var uniqueFilename = DirectoryScanner.Instance.UniqueFileName(Path.Combine(LinkITConfig.Instance.LinkIT.ResponseDir, $"{WelbelorHelper.GenerateNamedId("OTA_HotelDescriptiveInfoRQ")}.xml"));
                     using (Stream output = File.Create(uniqueFilename))
-                    using (var reader = new StreamReader((responseStream)))
+                    using (var reader = new StreamReader(responseStream))
                     {
                         await responseStream.CopyToAsync(output);
                         output.Flush();
@@ -190,13 +190,13 @@ namespace PririNix.Welbelor.Services
         {
             var retryCount = LinkITConfig.Instance.EbXML.NbRetry;
             var sleepPeriod = new TimeSpan(0, 0, 0, 0, LinkITConfig.Instance.EbXML.RetryInterval);
-            int iii = 0;
+            int tryNumber = 0;
 
             while (true)
             {
                 try
                 {
-                    await SendDocumentAsync(doc, ++iii);
+                    await SendDocumentAsync(doc, ++tryNumber);
                 }
                 catch (TimeoutException ex)
                 {
@@ -240,11 +240,9 @@ namespace PririNix.Welbelor.Services
             if (nodeList != null && nodeList.Count > 0)
             {
                 StringBuilder sb = new StringBuilder();
-                int i = 0;
                 foreach (XmlNode node in nodeList)
                 {
                     sb.AppendFormat("Code {0} - {1}{2}", node.AttributeValue("Code"), node.InnerText, Environment.NewLine);
-                    i++;
                 }
                 throw new Exception(sb.ToString());
             }
@@ -355,9 +353,8 @@ namespace PririNix.Welbelor.Services
                 LogHelper.LogInfoFormat(log, "{0} résa(s) trouvée(s)", resRetrieveRS.HotelReservations.Count);
                 foreach (var resa in resRetrieveRS.HotelReservations)
                 {
-                    FileInfo fiResaElratec = null;
                     // sauver la résa au format demandé par le PMS dans dir Incoming
-                    fiResaElratec = this.ProcessResa(resa);
+                    FileInfo fiResaElratec = this.ProcessResa(resa);
 
                     try
                     {
